@@ -4,7 +4,7 @@
 # does not exist is a drive that is not ready. Needs root; nothing outside this run changes.
 [ "$DRIVES_NS" ] || DRIVES_NS=1 exec unshare -m --propagation private bash "$0" "$@"
 drives=()
-while [ "$1" != -- ]; do drives+=("$1"); shift; done; shift
+while [ "$1" != -- ]; do drives+=("$1"); shift || exit 2; done; shift
 mount -t tmpfs none /proc
 mkdir /proc/real /proc/self && mount -t proc proc /proc/real
 for e in /proc/real/*; do [ -e "/proc/${e##*/}" ] || ln -s "$e" /proc/; done
