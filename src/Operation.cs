@@ -8,8 +8,8 @@ namespace ListFoldersAndFiles
         public static List<FileFolderList> GetAllFoldersAndFiles()
         {
             List<FileFolderList> filefolderlist = new List<FileFolderList>();
-            DriveInfo[] allRIvers = DriveInfo.GetDrives();
-            foreach (DriveInfo driveInfo in allRIvers)
+            DriveInfo[] allDrives = DriveInfo.GetDrives();
+            foreach (DriveInfo driveInfo in allDrives)
             {
                 // Drives that are not ready, such as an empty disc tray, would throw on access.
                 if (driveInfo.IsReady)
